@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class EnemyController : MonoBehaviour
+{
+	public float power, hp;
+	public int numScore;
+
+	public void updateHP (float hpMinus)
+	{
+		hp -= hpMinus;
+		if (hp <= 0) {
+			MainScene.Instance.StartAddScore (numScore);
+			Destroy (gameObject);
+		}
+	}
+}
