@@ -30,8 +30,14 @@ public class GameTests
 		Host.Load ("Home");
 		Assert.Equal (1, CacheGame.GetMaxLevel ());
 		Assert.False (Host.Find ("popupExit").activeSelf);
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter output = new System.IO.StringWriter ();
+		System.Console.SetOut (output);
 		Host.Run ("key Escape");
+		Host.Run ("key Escape");
+		System.Console.SetOut (console);
 		Assert.True (Host.Find ("popupExit").activeSelf);
+		Assert.Single (System.Text.RegularExpressions.Regex.Matches (output.ToString (), "big banner"));
 	}
 
 	[Fact]
@@ -109,13 +115,14 @@ public class GameTests
 
 		CacheGame.SetNumberLifePlayer (2);
 		player.UpdateHpPlayer (100);
+		player.UpdateHpPlayer (100);
 		Assert.Equal (-1f, main.tk2dClippedHpPlayer.ClipRect.x);
 		Assert.Equal (1, CacheGame.GetNumberLifePlayer ());
 		Assert.True (player == null);
 		Assert.True (main.reloadPlayer.playerDied);
 		Host.Wait (2);
 		Assert.False (main.reloadPlayer.playerDied);
-		Assert.NotNull (Object.FindObjectOfType<PlayerController> ());
+		Assert.Single (Engine.Objects, o => o.activeInHierarchy && o.GetComponent<PlayerController> () != null);
 		Assert.False (Host.Find ("popupLose").activeSelf);
 	}
 
@@ -151,6 +158,7 @@ public class GameTests
 		Assert.False (Host.Find ("bullet").activeSelf);
 
 		Host.Run ("boss updateHP 290");
+		boss.updateHP (10);
 		Assert.Equal (boss.numScore, main.numScore);
 		Assert.NotNull (Host.Find ("itemPrefab(Clone)"));
 		Assert.False (main.enemyParentLvBoss.activeSelf);
@@ -176,6 +184,7 @@ public class GameTests
 
 		Host.Run ("show bullet");
 		Host.Run ("hit bullet enemy");
+		enemy.updateHP (10);
 		Assert.True (enemy == null);
 		Assert.Equal (50, MainScene.Instance.numScore);
 	}

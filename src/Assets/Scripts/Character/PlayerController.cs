@@ -103,6 +103,8 @@ public class PlayerController : MonoBehaviour
 
     public void UpdateHpPlayer(float minusHp)
     {
+        if (hp <= 0)
+            return;
         hp -= minusHp;
 
         float perHp = hp / totalHp;
@@ -117,7 +119,7 @@ public class PlayerController : MonoBehaviour
             rect.x = 0;
         }
         MainScene.Instance.tk2dClippedHpPlayer.ClipRect = rect;
-        MainScene.Instance.lHpPlayer.text = ((int)hp * 100 / totalHp) + EncryptManager.getInstance().decode("QA==");
+        MainScene.Instance.lHpPlayer.text = (int)(hp * 100 / totalHp) + EncryptManager.getInstance().decode("QA==");
 			
 		if (hp <= 0) {
 			Transform go = PoolManager.Pools [EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (EncryptManager.getInstance ().decode ("IA4OJgo2OjgEIhAnFywBJg==")) as Transform;

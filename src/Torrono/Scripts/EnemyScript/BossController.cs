@@ -57,6 +57,8 @@ public class BossController : MonoBehaviour
 
 	public void updateHP (float hpMinus)
 	{
+		if (hp <= 0)
+			return;
 		hp -= hpMinus;
 		parentHpFilledBoss_Cache.SetActive (true);
 		float heightHpRest = hp / totalHpStart;

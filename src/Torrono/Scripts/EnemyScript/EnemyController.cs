@@ -7,6 +7,8 @@ public class EnemyController : MonoBehaviour
 
 	public void updateHP (float hpMinus)
 	{
+		if (hp <= 0)
+			return;
 		hp -= hpMinus;
 		if (hp <= 0) {
 			MainScene.Instance.StartAddScore (numScore);

@@ -45,7 +45,7 @@ public class HomeScene : MonoBehaviour
 
 	void Update ()
 	{
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			TCore.SoundManager.PlayShowPopup ();
 			ShowAdmob.Instance.ShowBigBanner ();
 			popupExit.SetActive (true);
