@@ -63,7 +63,7 @@ public class PlayerController : MonoBehaviour
 				SoundManager.SoundPlayer_Enemy ();
 				UpdateHpPlayer (bulletEnemy.power);
 				if (hp > 0) {
-					Transform go = PoolManager.Pools [EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (EncryptManager.getInstance ().decode ("IA4OJgo2OjwaKg4nFzgEIhAnF0UqNgUuABw=")) as Transform;
+					Transform go = PoolManager.Pools [EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (EncryptManager.getInstance ().decode ("IA4OJgo2OjwaKg4nFzgEIhAnF0UqNgUuABw="));
 					go.localPosition = new Vector3 (bulletEnemy.trans_cache.localPosition.x, bulletEnemy.trans_cache.localPosition.y, 10);
 					go.gameObject.GetComponent<EffectManager> ().StartHide ();
 				}
@@ -94,7 +94,7 @@ public class PlayerController : MonoBehaviour
 			ItemInEnemyManager itemInEnemy = collider.GetComponent<ItemInEnemyManager> ();
 			itemInEnemy.SetItemToPlayer ();
 
-			Transform go = PoolManager.Pools [EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (EncryptManager.getInstance ().decode ("IA4OJgo2OjwaKg4nFyEcJgQ=")) as Transform;
+			Transform go = PoolManager.Pools [EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (EncryptManager.getInstance ().decode ("IA4OJgo2OjwaKg4nFyEcJgQ="));
 			go.localPosition = new Vector3 (playerTrans_Cache.localPosition.x, playerTrans_Cache.localPosition.y, 10);
 			go.gameObject.GetComponent<EffectManager> ().StartHide ();
 			ChangeShield ();
@@ -122,7 +122,7 @@ public class PlayerController : MonoBehaviour
         MainScene.Instance.lHpPlayer.text = (int)(hp * 100 / totalHp) + EncryptManager.getInstance().decode("QA==");
 			
 		if (hp <= 0) {
-			Transform go = PoolManager.Pools [EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (EncryptManager.getInstance ().decode ("IA4OJgo2OjgEIhAnFywBJg==")) as Transform;
+			Transform go = PoolManager.Pools [EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (EncryptManager.getInstance ().decode ("IA4OJgo2OjgEIhAnFywBJg=="));
 			go.localPosition = new Vector3 (playerTrans_Cache.localPosition.x, playerTrans_Cache.localPosition.y, 10);
 			go.gameObject.GetComponent<EffectManager> ().StartHide ();
 				
@@ -188,22 +188,22 @@ public class PlayerController : MonoBehaviour
         if(CacheGame.GetNumberBulletShoot()==2)
 		{
             MainScene.Instance.numBulletPlayerUse += 2;
-            Transform go1 = PoolManager.Pools[EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (nameOneBullet) as Transform;
+            Transform go1 = PoolManager.Pools[EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (nameOneBullet);
 			go1.localPosition = new Vector3 (playerTrans_Cache.localPosition.x+posAdd21X_Cache, playerTrans_Cache.localPosition.y+(posAdd21Y_Cache), 10);
             go1.GetComponent<Bullet>().power *=0.8f;
-            Transform go2 = PoolManager.Pools[EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (nameOneBullet) as Transform;
+            Transform go2 = PoolManager.Pools[EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (nameOneBullet);
             go2.localPosition = new Vector3 (playerTrans_Cache.localPosition.x+posAdd22X_Cache, playerTrans_Cache.localPosition.y+(posAdd22Y_Cache), 10);
             go2.GetComponent<Bullet>().power *= 0.8f;
         }
         else if(CacheGame.GetNumberBulletShoot()==3){
             MainScene.Instance.numBulletPlayerUse += 3;
-            Transform go1 = PoolManager.Pools[EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (nameOneBullet) as Transform;
+            Transform go1 = PoolManager.Pools[EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (nameOneBullet);
 			go1.localPosition = new Vector3 (playerTrans_Cache.localPosition.x+posAdd1X_Cache, playerTrans_Cache.localPosition.y+(posAdd1Y_Cache), 10);
 			StartCoroutine (EncryptManager.getInstance ().decode ("IQ0EIhAAEAQEJh1x"));
         }
         else{
             MainScene.Instance.numBulletPlayerUse ++;
-            Transform go1 = PoolManager.Pools[EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (nameOneBullet) as Transform;
+            Transform go1 = PoolManager.Pools[EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (nameOneBullet);
 			go1.localPosition = new Vector3 (playerTrans_Cache.localPosition.x+posAdd1X_Cache, playerTrans_Cache.localPosition.y+(posAdd1Y_Cache), 10);
             }
     }
@@ -212,10 +212,10 @@ public class PlayerController : MonoBehaviour
   private IEnumerator DelayBullet3()
     {
         yield return new WaitForSeconds(0.28f);
-        Transform go31 = PoolManager.Pools[EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (nameThreeBullet) as Transform;
+        Transform go31 = PoolManager.Pools[EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn (nameThreeBullet);
 		go31.localPosition = new Vector3 (playerTrans_Cache.localPosition.x+posAdd31X_Cache, playerTrans_Cache.localPosition.y+(posAdd31Y_Cache), 10);
         
-		Transform go33 = PoolManager.Pools[ EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn(nameThreeBullet)as Transform;
+		Transform go33 = PoolManager.Pools[ EncryptManager.getInstance ().decode ("NQcHLxo=")].Spawn(nameThreeBullet);
 		go33.localPosition = new Vector3 (playerTrans_Cache.localPosition.x+posAdd33X_Cache, playerTrans_Cache.localPosition.y+(posAdd33Y_Cache), 10);
     }
 

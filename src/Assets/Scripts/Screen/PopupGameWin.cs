@@ -31,8 +31,7 @@ public class PopupGameWin : MonoBehaviour {
 
 		if (CacheGame.GetCurrentLevel() >= CacheGame.GetMaxLevel () && CacheGame.GetCurrentLevel() <110) 
 		{
-			int level = CacheGame.GetMaxLevel();
-			CacheGame.SetMaxLevel(++level);
+			CacheGame.SetMaxLevel(CacheGame.GetMaxLevel() + 1);
 		}
 		
 		lScoreBonus.text = EncryptManager.getInstance().decode("JwcGNhp4RVg=");

@@ -37,7 +37,7 @@ public class BossController : MonoBehaviour
 		} else {
 			maxBulletBoss = 8;
 		}
-		numBulletEnemyAddLevel = (int)(CacheGame.GetCurrentLevel () / 20);
+		numBulletEnemyAddLevel = CacheGame.GetCurrentLevel () / 20;
 		maxBulletBoss += numBulletEnemyAddLevel;
 		totalHpStart = hp;
 		numberChooseShoot = Random.Range (1, 4);
@@ -80,7 +80,7 @@ public class BossController : MonoBehaviour
 			effectBossDie.localPosition = new Vector3 (transGameObj_Cache.localPosition.x, transGameObj_Cache.localPosition.y, 10f);
 			effectBossDie.gameObject.GetComponent<EffectManager> ().StartHide ();
 			if (itemInEnemy != null && itemInEnemy.Count > 0) {
-				GameObject obj2 = (GameObject)Object.Instantiate (itemInEnemy [Random.Range (0, itemInEnemy.Count)], gameObject.transform.localPosition, Quaternion.identity);
+				Object.Instantiate (itemInEnemy [Random.Range (0, itemInEnemy.Count)], gameObject.transform.localPosition, Quaternion.identity);
 			}
 
 			MainScene.Instance.enemyParentLvBoss.gameObject.SetActive (false);

@@ -7,8 +7,7 @@ public class LevelLoader : MonoBehaviour
 	public static T ParserDataFromTxtFile<T> (string from_file_txt)
 	{
 		TextAsset txtAsset = Resources.Load (from_file_txt, typeof(TextAsset)) as TextAsset;
-		T return_obj = JsonFx.Json.JsonReader.Deserialize <T> (txtAsset.text);
-		return return_obj;
+		return JsonFx.Json.JsonReader.Deserialize <T> (txtAsset.text);
 	}
 
 	//Export Data from Object to Text JSON
@@ -19,8 +18,7 @@ public class LevelLoader : MonoBehaviour
 	//Parser Data from Text JSON to Object
 	public static T ParserDataFromJsonString<T> (string json)
 	{
-		T return_obj = JsonFx.Json.JsonReader.Deserialize <T> (json);
-		return return_obj;
+		return JsonFx.Json.JsonReader.Deserialize <T> (json);
 	}
 }
 
