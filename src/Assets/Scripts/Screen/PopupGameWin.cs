@@ -129,15 +129,15 @@ public class PopupGameWin : MonoBehaviour {
 	}
 	private void SetScoreBonus ()
 	{
-		int tempHp = 1268 - MainScene.Instance.timePlay * 12;
+		int tempTime = 1268 - MainScene.Instance.timePlay * 12;
 		int tempBullet = 2168 - MainScene.Instance.numBulletPlayerUse * 5;
 		int tempLevel = CacheGame.GetCurrentLevel () * 10;
-		if (tempHp < 26)
-			tempHp = Random.Range(30, 50);
+		if (tempTime < 26)
+			tempTime = Random.Range(30, 50);
 		if (tempBullet < 28)
 			tempBullet = Random.Range(25, 50);
 		
-		scoreBonus = tempHp + tempBullet + tempLevel;
+		scoreBonus = tempTime + tempBullet + tempLevel;
 		totalScore = scoreBonus + MainScene.Instance.numScore;
 	}
 
