@@ -156,7 +156,7 @@ public static class Host
 		page.AddComponent<UISprite> ().spriteName = "page";
 		LevelList list = Make ("levelList").AddComponent<LevelList> ();
 		list.levelItems = new LevelItemObj[20];
-		for (int i = 0; i < 20; i++) {
+		for (int i = 0; i < list.levelItems.Length; i++) {
 			GameObject item = Make ("level" + (i + 1), page);
 			item.AddComponent<BoxCollider> ();
 			Make ("icon", item).AddComponent<UISprite> ();
